@@ -8,8 +8,8 @@ public class FloatyScript : MonoBehaviour {
 
     void Start()
     {
-        // The bob centre is fixed at Start; a later move snaps back on x and z.
-        origPos = transform.position;
+        // The bob centre is fixed at Start, in the parent's space, so the bob follows a moved parent.
+        origPos = transform.localPosition;
     }
 
     /// <summary>
@@ -20,18 +20,18 @@ public class FloatyScript : MonoBehaviour {
     {
         if (gameObject.activeInHierarchy)
         {
-            if (transform.position.y < origPos.y + 0.02f && up)
+            if (transform.localPosition.y < origPos.y + 0.02f && up)
             {
-                transform.position = new Vector3(origPos.x, transform.position.y + 0.001f, origPos.z);
+                transform.localPosition = new Vector3(origPos.x, transform.localPosition.y + 0.001f, origPos.z);
             }
             else
             {
                 up = false;
             }
 
-            if (transform.position.y > origPos.y - 0.02f && !up)
+            if (transform.localPosition.y > origPos.y - 0.02f && !up)
             {
-                transform.position = new Vector3(origPos.x, transform.position.y - 0.001f, origPos.z);
+                transform.localPosition = new Vector3(origPos.x, transform.localPosition.y - 0.001f, origPos.z);
             }
             else
             {
