@@ -120,6 +120,7 @@ public static class Level
         return root;
     }
 
+    // Tagged Pipe, so that the hero's control sees the hit too and the hero dies.
     static GameObject Obstacle(GameObject o)
     {
         Box(o, o.GetComponent<Renderer>().size.x, o.GetComponent<Renderer>().size.y, false);

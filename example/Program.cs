@@ -72,6 +72,9 @@ public static class Host
             Frames((int)Math.Round(seconds * (Application.targetFrameRate > 0 ? Application.targetFrameRate : 60)));
         else
             Console.WriteLine("commands: tap X Y | swipe up|down | key DownArrow|Escape|Jump | wait S");
+        // A level loaded at the end of the last frame starts, and shows, in the next.
+        if (Engine.LevelLoaded)
+            Frames(1);
     }
 
     static void Touch(Vector2 at, TouchPhase phase, bool mouseButton)

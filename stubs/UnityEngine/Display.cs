@@ -85,13 +85,6 @@ namespace UnityEngine
         public Material material = new Material();
 
         public Bounds bounds { get { return new Bounds(transform.position, size); } }
-
-        internal override Component Clone()
-        {
-            var copy = (Renderer)base.Clone();
-            copy.material = new Material { color = material.color, mainTextureOffset = material.mainTextureOffset };
-            return copy;
-        }
     }
 
     public class RuntimeAnimatorController : Object
