@@ -207,7 +207,7 @@ public class GameControllerScript : MonoBehaviour {
 			if(currentScore % 10 == 0 && currentScore != 0) {
 				LevelUp(currentScore/10 + 1);
 			}
-		} else if(GetGameState() != STARTED) {
+		} else if(GetGameState() == NOTSTARTED) {
 			//Flashing tap to begin
 			if( Time.time - (int)Time.time < 0.5) {
 				tapToBegin.enabled = true;
@@ -297,25 +297,25 @@ public class GameControllerScript : MonoBehaviour {
 
 	void SubmitAchievements(int score) {
 		string achievementid = achievementNoob;			
-		if(score > 100) {
+		if(score >= 100) {
 			achievementid = achievementGod;
-		} else if(score > 90) {
+		} else if(score >= 90) {
 			achievementid = achievementLegend;
-		} else if(score > 80) {
+		} else if(score >= 80) {
 			achievementid = achievementHero;
-		} else if(score > 70) {
+		} else if(score >= 70) {
 			achievementid = achievementGrandmaster;
-		} else if(score > 60) {
+		} else if(score >= 60) {
 			achievementid = achievementMaster;
-		} else if(score > 50) {
+		} else if(score >= 50) {
 			achievementid = achievementWarrior;
-		} else if(score > 40) {
+		} else if(score >= 40) {
 			achievementid = achievementPaladin;
-		} else if(score > 30) {
+		} else if(score >= 30) {
 			achievementid = achievementKnight;
-		} else if(score > 20) {
+		} else if(score >= 20) {
 			achievementid = achievementJourneyman;
-		} else if(score > 10) {
+		} else if(score >= 10) {
 			achievementid = achievementApprentice;
 		}
 

@@ -28,6 +28,10 @@ public class GoogleAdsScript : MonoBehaviour
 
     void OnDestroy()
     {
+        if (bannerView != null)
+        {
+            bannerView.Destroy();
+        }
         if (interstitial != null)
         {
             interstitial.Destroy();

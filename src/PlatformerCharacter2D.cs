@@ -142,9 +142,9 @@ public class PlatformerCharacter2D : MonoBehaviour
             GetComponent<Rigidbody2D>().velocity = new Vector2(move * maxSpeed, GetComponent<Rigidbody2D>().velocity.y);
         }
         if (!grounded) {
-            // Airborne speed is cut by 0.4. For example, with move 1 and maxSpeed 9.7, the hero
-            // does 9.3 in the air.
-            GetComponent<Rigidbody2D>().velocity = new Vector2(move * maxSpeed - 0.4f, GetComponent<Rigidbody2D>().velocity.y);
+            // Airborne top speed is cut by 0.4. For example, with move 1 and maxSpeed 9.7, the hero
+            // does 9.3 in the air; with move 0 he falls straight down.
+            GetComponent<Rigidbody2D>().velocity = new Vector2(move * (maxSpeed - 0.4f), GetComponent<Rigidbody2D>().velocity.y);
         }
 
         // If the player should jump...
@@ -157,7 +157,7 @@ public class PlatformerCharacter2D : MonoBehaviour
 
             // Vertical velocity is set to 15 rather than added to, so every jump has the same
             // height.
-            GetComponent<Rigidbody2D>().velocity = new Vector2(move * maxSpeed - 0.4f, 15f);  
+            GetComponent<Rigidbody2D>().velocity = new Vector2(move * (maxSpeed - 0.4f), 15f);  
         }
     }
 

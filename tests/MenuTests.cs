@@ -88,6 +88,7 @@ public class MenuTests
                 Assert.Equal(GameControllerScript.NOTSTARTED, game.Gc.GetGameState());
                 Assert.Equal(played + 1, game.Gc.GetGamesPlayed());
                 Assert.Equal(played % 6 == 0 ? 1 : 0, game.Output.ToString().Split("shown and closed").Length - 1);
+                Assert.Equal(game.Output.ToString().Split("Bottom) loaded").Length - 2, game.Output.ToString().Split("Bottom) destroyed").Length - 1);
                 if (played % 6 == 0)
                     return;
             }

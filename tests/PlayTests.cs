@@ -118,6 +118,19 @@ public class PlayTests
             Assert.True(game.Get<GUITexture>("NewBest").enabled);
             Assert.True(game.Get<GUIText>("FinalScore").transform.position.y >= 0.3f);
         }
+
+        using (var game = new Game())
+        {
+            // A jump into a flying obstacle: the hero dies in the air and falls straight down.
+            game.Run("tap 360 700");
+            Assert.True(game.Until(() => game.Shown("FlyingBike") && game.Find("FlyingBike").transform.position.x - game.Hero.transform.position.x < 2f, 3f));
+            game.Run("swipe up");
+            Assert.True(game.Until(() => game.Gc.GetGameState() == GameControllerScript.GAMEOVER, 1f));
+            float heroX = game.Hero.transform.position.x;
+            Assert.True(game.Hero.transform.position.y > -1.5f);
+            game.Run("wait 1");
+            Assert.Equal(heroX, game.Hero.transform.position.x, 3);
+        }
     }
 
     [Fact]

@@ -1,6 +1,6 @@
 // Stands in for the ad network's platform client: no ad network can be reached here. An ad loads at once;
-// an interstitial that is shown is opened and, as nothing here can tap it, closed at once. Each of these
-// prints one line.
+// an interstitial that is shown is opened and, as nothing here can tap it, closed at once. Each of these,
+// and a destroyed banner, prints one line.
 using System;
 using GoogleMobileAds.Api;
 
@@ -60,6 +60,7 @@ namespace GoogleMobileAds.Common
         public void DestroyBannerView()
         {
             loaded = false;
+            Console.WriteLine("Ad: " + description + " destroyed");
         }
 
         public void DestroyInterstitial()
