@@ -21,8 +21,7 @@ public class ButtonScript : MonoBehaviour
     {
         if (Input.GetMouseButtonDown(0))
         {
-            GameObject go = null;
-            go = GetClickedGameObject();
+            GameObject go = GetClickedGameObject();
 
             // Every button does its own raycast, so all buttons sharing the clicked tag press
             // together.

@@ -71,7 +71,7 @@ public class HUDScript : MonoBehaviour
 	void Awake ()
 	{
 		// Hook PreferencesManager
-		customPlayerPref = (PlayerPrefManager)Camera.main.GetComponent<PlayerPrefManager>();
+		customPlayerPref = Camera.main.GetComponent<PlayerPrefManager>();
 		// When window size becomes square-like, HUD objects may hurt the layout if they are too wide. So just resize them accordingly.
 		InitializeTextSize();
 		

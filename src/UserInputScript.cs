@@ -65,17 +65,14 @@ public class UserInputScript : MonoBehaviour
 		// reload.
 		if(gs!=1)
 		{
-			int i=0;
-			
 			if(Input.touchCount>0)
 			{
-				for(i=0; i<Input.touchCount; ++i)
+				for(int i=0; i<Input.touchCount; ++i)
 				{
 					// Only touches that end this frame count, so a tap acts on release.
 					if(Input.GetTouch(i).phase == TouchPhase.Ended)
 					{
-						GameObject clickedObject = null;
-						clickedObject = GetClickedGameObject(i);
+						GameObject clickedObject = GetClickedGameObject(i);
 						if(clickedObject==null)
 						{
 							// Any touch outside buttons activate the game (if within playable bounds)
@@ -168,9 +165,8 @@ public class UserInputScript : MonoBehaviour
 	/// <param name="i">The index.</param>
 	private GameObject GetClickedGameObject(int i)
 	{
-		Vector3 wp =(Vector3)Input.GetTouch(i).position;
 		// A zero-direction Raycast only reports a collider that contains the touch's world point.
-		RaycastHit2D hit = Physics2D.Raycast(Camera.main.ScreenToWorldPoint(wp), Vector2.zero);
+		RaycastHit2D hit = Physics2D.Raycast(Camera.main.ScreenToWorldPoint(Input.GetTouch(i).position), Vector2.zero);
 		if(hit.collider!=null)
 		{
 			return hit.collider.gameObject;
