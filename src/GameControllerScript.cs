@@ -54,7 +54,7 @@ public class GameControllerScript : MonoBehaviour {
 	public GUIText currentScoreText;
 	private GUIText currentScoreShadow;
 
-	private int gameState=0;
+	private int gameState=NOTSTARTED;
 
 	private GroundSpawn groundSpawnerScript;
 	private BGScrollerScript bgScrollerScript;

@@ -37,7 +37,7 @@ public class UserInputScript : MonoBehaviour
 		listening=false;
 	}
 	/// <summary>
-	/// Sands/Resumes the listenting to user input.
+	/// Resumes the listening to user input.
 	/// </summary>
 	public void StartListening ()
 	{
@@ -61,9 +61,9 @@ public class UserInputScript : MonoBehaviour
 			Application.Quit();
 		}
 		
-		// Touches are ignored in state 1. State 0 starts a game and state 2 leads to an ad or a
-		// reload.
-		if(gs!=1)
+		// Touches are ignored while STARTED. NOTSTARTED starts a game and GAMEOVER leads to an ad
+		// or a reload.
+		if(gs!=GameControllerScript.STARTED)
 		{
 			if(Input.touchCount>0)
 			{
@@ -76,11 +76,11 @@ public class UserInputScript : MonoBehaviour
 						if(clickedObject==null)
 						{
 							// Any touch outside buttons activate the game (if within playable bounds)
-							if(gs==0)
+							if(gs==GameControllerScript.NOTSTARTED)
 							{
 								gc.StartGame();
 							}
-							else if(gs==2)
+							else if(gs==GameControllerScript.GAMEOVER)
 							{
 								// Show an interstitial ad every few games
 								if(gc.GetGamesPlayed()%adFrequency==0)
@@ -126,11 +126,11 @@ public class UserInputScript : MonoBehaviour
 							{
 								// Colliders with none of the tags above behave like a touch on
 								// empty space.
-								if(gs==0)
+								if(gs==GameControllerScript.NOTSTARTED)
 								{
 									gc.StartGame();
 								}
-								else if(gs==2)
+								else if(gs==GameControllerScript.GAMEOVER)
 								{
 									// Show an interstitial ad every few games
 									if(gc.GetGamesPlayed()%adFrequency==0)
